@@ -26,7 +26,7 @@ namespace Sort_O_Matic
 
 
         double HeightScale;
-        double CanvasWidth;
+        double BarWidth;
 
 
         SolidColorBrush gray  = new SolidColorBrush(Colors.Gray);
@@ -425,11 +425,11 @@ namespace Sort_O_Matic
                 // SpaceWidth is added so that a value of 0 still draws as a 3 unit stub rather
                 // than vanishing.
                 rectangles[i].Height    = (SpaceWidth) + (items[i] * HeightScale);
-                rectangles[i].Width     = CanvasWidth;
-                Canvas.SetLeft(rectangles[i], i * 2 * CanvasWidth);
+                rectangles[i].Width     = BarWidth;
+                Canvas.SetLeft(rectangles[i], i * 2 * BarWidth);
                 // The bars sit one bar width above the canvas bottom, which uses half of the two
                 // widths reserved in getCanvasSize.
-                Canvas.SetBottom(rectangles[i], CanvasWidth);
+                Canvas.SetBottom(rectangles[i], BarWidth);
                 // The tooltip reverses the height formula to show the bar's value again, e.g. (3 +
                 // 50 * 3 - 3) / 3 = 50.
                 rectangles[i].ToolTip = ((rectangles[i].Height) - SpaceWidth) / (HeightScale);
@@ -441,11 +441,11 @@ namespace Sort_O_Matic
             // Each bar gets one width of bar plus one equal gap, so the canvas is split into
             // NumberOfItems * 2 slots. For example, a 700 wide canvas gives 700 / 70 = 10 per bar,
             // and bar i starts at i * 20.
-            CanvasWidth = c_sortingCanvas.ActualWidth / (NumberOfItems * 2);
+            BarWidth = c_sortingCanvas.ActualWidth / (NumberOfItems * 2);
             // Two bar widths of height are held back (the bottom offset plus headroom), and the
             // rest is spread over the value range. For example, a height of 320 with a bar width
             // of 10 gives (320 - 20) / 100 = 3 units of height per value.
-            HeightScale = ((c_sortingCanvas.ActualHeight - (2 * CanvasWidth)) / ItemValueRange);
+            HeightScale = ((c_sortingCanvas.ActualHeight - (2 * BarWidth)) / ItemValueRange);
         }
 
         private void GetRandomArray(ref int[] items)

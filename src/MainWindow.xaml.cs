@@ -17,7 +17,7 @@ namespace Sort_O_Matic
         #region DataMembers
         int NumberOfItems = 35;
         int ItemValueRange = 100;
-        int SpaceWidth = 3;
+        int MinBarHeight = 3;
         int ThreadSleepTimer = 125;// 125 milliseconds default 
 
         int[] items; //Array that holds sorting values
@@ -422,9 +422,9 @@ namespace Sort_O_Matic
             for(int i = 0; i < NumberOfItems; i++)
             {
                 rectangles[i].Fill      = colors[i];
-                // SpaceWidth is added so that a value of 0 still draws as a 3 unit stub rather
+                // MinBarHeight is added so that a value of 0 still draws as a 3 unit stub rather
                 // than vanishing.
-                rectangles[i].Height    = (SpaceWidth) + (items[i] * HeightScale);
+                rectangles[i].Height    = (MinBarHeight) + (items[i] * HeightScale);
                 rectangles[i].Width     = BarWidth;
                 Canvas.SetLeft(rectangles[i], i * 2 * BarWidth);
                 // The bars sit one bar width above the canvas bottom, which uses half of the two
@@ -432,7 +432,7 @@ namespace Sort_O_Matic
                 Canvas.SetBottom(rectangles[i], BarWidth);
                 // The tooltip reverses the height formula to show the bar's value again, e.g. (3 +
                 // 50 * 3 - 3) / 3 = 50.
-                rectangles[i].ToolTip = ((rectangles[i].Height) - SpaceWidth) / (HeightScale);
+                rectangles[i].ToolTip = ((rectangles[i].Height) - MinBarHeight) / (HeightScale);
             }
         }
 

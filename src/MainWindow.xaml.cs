@@ -262,7 +262,7 @@ namespace Sort_O_Matic
                 // strictly larger. Ties therefore come from the left, which keeps equal values in
                 // their original order. For example, merging [2,5] with [2,3] gives 2(left),
                 // 2(right), 3, 5.
-                if ((p2 <= rear2) && ((front > rear) || (!(items[front] <= items[p2]))))
+                if ((p2 <= rear2) && ((front > rear) || (items[front] > items[p2])))
                 {
                     vals[i] = items[p2];
                     SortedIndex[i] = p2;
